@@ -125,11 +125,11 @@ namespace TORRELIO.Common.Wpf.Input
                 {
                     this.taskIsRunning = false;
                 }
-            }
 
-            // Asks WPF to query CanExecute again now that the run has ended; this is skipped when
-            // the task throws.
-            this.RaiseCanExecuteChanged();
+                // Asks WPF to query CanExecute again now that the run has ended, whether the task
+                // succeeded or threw.
+                this.RaiseCanExecuteChanged();
+            }
         }
 
         #region Interface implementations
@@ -263,9 +263,9 @@ namespace TORRELIO.Common.Wpf.Input
                 {
                     this.taskIsRunning = false;
                 }
-            }
 
-            this.RaiseCanExecuteChanged();
+                this.RaiseCanExecuteChanged();
+            }
         }
 
         #region Interface implementations
