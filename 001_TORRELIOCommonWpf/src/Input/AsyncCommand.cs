@@ -39,7 +39,7 @@ namespace TORRELIO.Common.Wpf.Input
                     currentHandler = Interlocked.CompareExchange(ref this.canExecuteChangedListeners, updatedHandler, previousHandler);
 
                 // if the original handler is different from the starting CanExecute handler, redo if needed.
-                } while (this.canExecuteChangedListeners != currentHandler);
+                } while (currentHandler != previousHandler);
 
                 // Handlers are also attached to CommandManager, so WPF requery events reach
                 // subscribers.
@@ -58,7 +58,7 @@ namespace TORRELIO.Common.Wpf.Input
                     currentHandler = Interlocked.CompareExchange(ref this.canExecuteChangedListeners, updatedHandler, previousHandler);
 
                 // if the original handler is different from the starting CanExecute handler, redo if needed.
-                } while (this.canExecuteChangedListeners != currentHandler);
+                } while (currentHandler != previousHandler);
 
                 CommandManager.RequerySuggested -= value;
             }
@@ -181,7 +181,7 @@ namespace TORRELIO.Common.Wpf.Input
                     currentHandler = Interlocked.CompareExchange(ref this.canExecuteChangedListeners, updatedHandler, previousHandler);
 
                 // if the original handler is different from the starting CanExecute handler, redo if needed.
-                } while (this.canExecuteChangedListeners != currentHandler);
+                } while (currentHandler != previousHandler);
 
                 CommandManager.RequerySuggested += value;
             }
@@ -198,7 +198,7 @@ namespace TORRELIO.Common.Wpf.Input
                     currentHandler = Interlocked.CompareExchange(ref this.canExecuteChangedListeners, updatedHandler, previousHandler);
 
                 // if the original handler is different from the starting CanExecute handler, redo if needed.
-                } while (this.canExecuteChangedListeners != currentHandler);
+                } while (currentHandler != previousHandler);
 
                 CommandManager.RequerySuggested -= value;
             }
