@@ -38,8 +38,8 @@ namespace TORRELIO.Common.Wpf
         public static void HideIcon(this Window window)
         {
             var hwnd = new WindowInteropHelper(window).Handle;
-            SendMessage(hwnd, WM_SETICON, System.IntPtr.Zero, System.IntPtr.Zero);
-            SendMessage(hwnd, WM_SETICON, new System.IntPtr(1), System.IntPtr.Zero);
+            SendMessage(hwnd, WM_SETICON, new System.IntPtr(ICON_SMALL), System.IntPtr.Zero);
+            SendMessage(hwnd, WM_SETICON, new System.IntPtr(ICON_BIG), System.IntPtr.Zero);
         }
 
         public static void SetDialogStyle(this Window window)
@@ -58,7 +58,7 @@ namespace TORRELIO.Common.Wpf
             var hwnd = new WindowInteropHelper(window).Handle;
             // The mask has every bit set except the system menu bit, so ANDing clears only that
             // bit.
-            const long anythingButSysMenu = (uint)0xFFFFFFFF - WS_SYSMENU;
+            const long anythingButSysMenu = 0xFFFFFFFF - WS_SYSMENU;
             SetWindowLong(hwnd, GWL_STYLE, (int)(GetWindowLong(hwnd, GWL_STYLE) & anythingButSysMenu));
             SetWindowPos(hwnd, System.IntPtr.Zero, 0, 0, 0, 0, SWP_NOSIZE | SWP_NOMOVE | SWP_NOZORDER | SWP_FRAMECHANGED);
         }
