@@ -9,7 +9,7 @@ using System.Xml;
 namespace TORRELIO.Common.Wpf
 {
     /// <summary>
-    /// Interaction logic for SimpleTORRELIOAboutDialog.xaml
+    /// Interaction logic for SimpleTorrelioAboutDialog.xaml
     /// </summary>
     public partial class SimpleTorrelioAboutDialog : Window
     {
@@ -155,10 +155,9 @@ namespace TORRELIO.Common.Wpf
 
             if (attributes.Length > 0)
             {
-                T titleAttribute = (T)attributes[0];
                 // The attribute's property is read by name, so each property name constant must
                 // match a public property on the matching attribute type.
-                var info = titleAttribute.GetType().GetProperty(propertyName, BindingFlags.Instance | BindingFlags.Public);
+                var info = attributes[0].GetType().GetProperty(propertyName, BindingFlags.Instance | BindingFlags.Public);
 
                 if (info != null)
                 {
